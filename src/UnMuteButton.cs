@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class UnMuteButton : MonoBehaviour {
+
+	/// <summary>
+	/// The paired mute button, shown again when this one is pressed.
+	/// </summary>
+	public GameObject muteBtn;
+
+    // Use this for initialization
+    void Start () 
+	{
+	    if(GameController.instance.muted == false)
+		{
+            this.gameObject.SetActive(false);
+			// Unlike SoundOnButton, this sets full volume instead of the master volume.
+			AudioListener.volume = 1;
+			Debug.Log("unmuted");
+		}
+	}
+	
+	public void UnMute()
+	{
+		AudioListener.volume = 1;
+		muteBtn.SetActive(true);
+		this.gameObject.SetActive(false);
+		GameController.instance.muted = false;
+		PlayerPrefs.SetInt("muted",0);
+		
+	}
+}
