@@ -72,6 +72,7 @@ public class DockedTurret : SingleTurret {
         // score.
         mothership.shipComponentCount--;
         LevelController.instance.levelScore += scoreValue;
+        StatsTracker.instance.RecordStat(gameObject.tag);
         FloatingNumbers flNumber = Instantiate(floatingNumber) as FloatingNumbers;
         flNumber.transform.position = transform.position;
         flNumber.SpawnNumber(scoreValue);

@@ -24,6 +24,7 @@ public class SplashLoader : MonoBehaviour
         async.allowSceneActivation = false;
 
         animator = GetComponent<Animator>();
+        SetResolution();
     }
 
     void Update()
@@ -48,6 +49,14 @@ public class SplashLoader : MonoBehaviour
     /// leaves the screen size unchanged.
     /// </summary>
     public void SetResolution()
+    {
+        SetResolution(canvasScaler);
+    }
+
+    /// <summary>
+    /// Shared with GameController, which applies the same presets to the game canvas.
+    /// </summary>
+    public static void SetResolution(CanvasScaler canvasScaler)
     {
         int num = PlayerPrefs.GetInt("resolution");
         int fullscreenInt = PlayerPrefs.GetInt("fullscreen");

@@ -12,16 +12,13 @@ public class StartGameButton : MonoBehaviour {
         if (newGamePlusButton)
         {
             GameController.instance.newGamePlus = true;
-            // The new-game-plus branch calls StartMission(50) and then also reaches
-            // StartMission(10) below.
             MenuManager.instance.solarMap.StartMission(50);
         }
         else
         {
             GameController.instance.newGamePlus = false;
+            MenuManager.instance.solarMap.StartMission(10);
         }
-
-        MenuManager.instance.solarMap.StartMission(10);
 
 	}
 }
