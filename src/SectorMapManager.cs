@@ -52,7 +52,7 @@ public class SectorMapManager : MonoBehaviour {
 		zoomOpener.Open();
 
 		//Turn off all buttons
-		for (int i = 0; i < 6; i++) {
+		for (int i = 0; i <= 6; i++) {
 			mapButtons[i].interactable = false;
 			mapButtons[i].gameObject.SetActive(false);
 			mapTags[i].Idle();

@@ -1,0 +1,259 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>A new game to launch, flying and fighting, the end of a run, winning, the boss, upgrades, HUD, touch and the debug panel.</summary>
+public class RunTests : Play
+{
+	public RunTests()
+	{
+		Menu();
+	}
+
+	[Fact]
+	public void NewGameBriefsTheMissionAndLaunchesFromItsWave()
+	{
+		string map = Do("click NewGame", "frames 70");
+		Assert.Contains("Speech10: ", map);
+		Assert.Equal("S2Wave4", Selected());
+		Do("press Escape", "frames 2");
+		Assert.True(Scene<SectorMapManager>("Sector2Map").wave4Info.infoLine.GetCurrentAnimatorStateInfo(0).IsName("extended"));
+
+		string launch = Do("click S2Wave4", "frames 40");
+		Assert.Contains("Fighters: 6", launch);
+		Assert.Contains("Wave: 2 - 4", launch);
+		Assert.Contains("TimeRemain: 70 mf", launch);
+		Assert.Matches(@"TargetsRemain: \d+ / \d+", launch);
+
+		Do("click Launch", "frames 70");
+		Assert.True(Level.levelActive);
+		Assert.True(Level.player.shipActive);
+		Assert.Equal(1, Stats.fightersLaunched);
+		NoErrors();
+	}
+
+	[Fact]
+	public void FlyingAndFiringShootsPartsOffForScore()
+	{
+		NewGameLaunch();
+		float x = Level.player.transform.position.x;
+		Do("axis Horizontal 1", "frames 30", "axis Horizontal 0");
+		Assert.True(Level.player.transform.position.x > x + 1f);
+		Do("axis Horizontal -1", "frames 30", "axis Horizontal 0", "press Fire2", "frames 2");
+		Assert.Equal(1, Level.bombsFired);
+
+		int targets = Level.TargetsRemaining();
+		Do("axis Vertical 1", "hold Fire1", "frames 240", "release Fire1", "axis Vertical 0");
+		Assert.True(Level.shotsFired > 0);
+		Assert.True(Level.levelScore > 0);
+		Assert.True(Level.TargetsRemaining() < targets);
+		Assert.True(Level.player.speedV > Level.baseSpeedV * 1.1f);
+		Assert.Contains("targets: " + Level.TargetsRemaining(), Host.Show());
+
+		NoErrors();
+	}
+
+	[Fact]
+	public void FlyingStraightOnWithoutFiringLosesTheFighterAndTheNextLaunches()
+	{
+		NewGameLaunch();
+		string after = Seconds(20f);
+		Assert.Equal(5, Level.playerLives);
+		Assert.Equal(1, Stats.fightersLost);
+		Assert.False(Level.levelActive);
+		Assert.Contains("Fighters: 5", after);
+		Assert.Contains("Launch", Buttons(after));
+		NoErrors();
+	}
+
+	[Fact]
+	public void RecoveringTheFighterAtTheLevelEndKeepsItsLife()
+	{
+		NewGameLaunch();
+		Do("click GodMode");
+		Level.player.transform.position = new Vector3(0f, Level.levelLength - 2f, 0f);
+		Seconds(1.5f);
+		Assert.Equal(1, Stats.fightersRecovered);
+		Assert.Equal(6, Level.playerLives);
+		Assert.True(Scene<LaunchPanel>("LaunchPanel").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void LosingTheLastFighterLosesTheGameAndTheMenuButtonReturns()
+	{
+		NewGameLaunch();
+		Level.playerLives = 1;
+		string over = Seconds(20f);
+		Assert.False(Game.gameActive);
+		Assert.True(Scene<GameOverPanel>("GameOverPanel").lose);
+		Assert.Equal("LoseMenu", Selected());
+
+		string menu = Do("click LoseMenu", "frames 40");
+		Assert.False(Scene<GameOverPanel>("GameOverPanel").gameObject.activeSelf);
+		Assert.Contains("NewGame", Buttons(menu));
+		NoErrors();
+	}
+
+	[Fact]
+	public void AWonLevelTalliesTheScoreUnlocksTheNextAndLeadsToItsMission()
+	{
+		NewGameLaunch();
+		Do("hold Fire1", "frames 120", "release Fire1");
+		int levelScore = Level.levelScore, shots = Level.shotsFired;
+		Do("click DebugWin", "frames 2");
+		Assert.True(Level.levelWin);
+		Assert.True(Level.allClear);
+		Assert.False(Level.player.shipActive);
+
+		string tally = Seconds(2.5f);
+		Assert.Equal(11, Game.highestLevel);
+		Assert.Equal(11, PlayerPrefs.GetInt("highestLevel"));
+		Do("hold Escape", "frames 30", "release Escape");
+		int expected = levelScore + 70 * Game.distanceBonus - shots * Game.costPerShot;
+		Assert.Equal(expected, Game.score);
+		Assert.True(Game.scoreLocked);
+		Assert.Equal("NextMission", Selected());
+
+		Do("click NextMission", "frames 70");
+		Assert.Equal("S2Wave5", Selected());
+		Do("click S2Wave5", "frames 40");
+		Assert.Equal(11, Game.currentLevel);
+		Assert.Equal(expected, Game.score);
+		Assert.Equal(6, Level.playerLives);
+		NoErrors();
+	}
+
+	[Fact]
+	public void LostFightersAreRebuiltFromTheScoreAtTheTally()
+	{
+		NewGameLaunch();
+		Level.playerLives = 4;
+		Level.levelScore = 250 - 70 * Game.distanceBonus;
+		Do("click DebugWin", "frames 150", "hold Escape", "frames 30", "release Escape");
+		Assert.Equal(6, Level.playerLives);
+		Assert.Equal(50, Game.score);
+
+		Do("click NextMission", "frames 70", "click S2Wave5", "frames 40", "click Launch", "frames 70");
+		Level.playerLives = 3;
+		Level.levelScore = 0;
+		Do("click DebugWin", "frames 150", "hold Escape", "frames 30", "release Escape", "frames 60");
+		// 50 and the 142 distance bonus pay for one fighter of the three lost.
+		Assert.Equal(4, Level.playerLives);
+		Assert.Equal(92, Game.score);
+		Assert.True(Scene<LevelEndPanel>("LevelEndPanel").lowScoreText.activeSelf);
+	}
+
+	[Fact]
+	public void WinningTheLastLevelWinsTheGameWithAwardSeven()
+	{
+		Saved("highestLevel", 30);
+		SelectLevel(30);
+		Do("click Launch", "frames 70", "click DebugWin", "frames 150", "hold Escape", "frames 30", "release Escape");
+		Assert.Equal(30, Game.highestLevel);
+		Do("click NextMission", "frames 150");
+		Assert.True(Scene<GameOverPanel>("GameOverPanel").win);
+		Assert.True(MusicController.instance.winTrack.isPlaying);
+		Assert.True(Stats.awardSevenOwned);
+		Assert.Equal(1, PlayerPrefs.GetInt("awardSevenOwned"));
+		Assert.Equal("WinMenu", Selected());
+		Assert.Contains(Loop.Objects(), go => go.GetComponent<Firework>() != null);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheBossOpensAfterItsGuardsAndFallsWithItsPowerSources()
+	{
+		Saved("highestLevel", 6);
+		SelectLevel(6);
+		Do("click Launch", "frames 70", "click GodMode");
+		Level.player.transform.position = new Vector3(5f, 0f, 0f);
+		MotherShip ship = Level.motherShip;
+		Assert.True(ship.deathCannonExists);
+		foreach (DeathCannonTurret guard in ship.GetComponentsInChildren<DeathCannonTurret>())
+			Shoot(guard.transform.position);
+		Seconds(0.5f);
+		Assert.True(Level.allClear);
+		Assert.True(MusicController.instance.bossTrack.isPlaying);
+		DeathCannon cannon = ship.GetComponentInChildren<DeathCannon>();
+		Assert.True(Mathf.Abs(CameraFollower.instance.transform.position.y - (cannon.transform.position.y - 3)) < 0.5f);
+
+		Seconds(15f);
+		Assert.True(cannon.panCompleted);
+		Assert.False(Level.allClear);
+		Assert.True(cannon.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("deathcannon_open"));
+
+		foreach (DeathCannonPower power in ship.GetComponentsInChildren<DeathCannonPower>())
+			Shoot(power.transform.position);
+		Seconds(0.5f);
+		Assert.False(ship.deathCannonExists);
+		Assert.True(Level.levelWin);
+		NoErrors();
+	}
+
+	[Fact]
+	public void UpgradeLevelsOpenThePopupAndTheChoiceChangesTheShip()
+	{
+		Saved("highestLevel", 7);
+		string popup = SelectLevel(7);
+		Assert.Contains("7laser", Buttons(popup));
+		Assert.DoesNotContain("Launch", Buttons(popup));
+		string launch = Do("click 7laser", "frames 40");
+		Assert.Contains("Launch", Buttons(launch));
+		Assert.Equal("laser", Game.upgrade7type);
+		Assert.True(Level.player.upgradeLasers.activeSelf);
+		Assert.False(Level.player.upgradeThrusters.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TheHudIsOnDuringARunAndTheRadarFromLevelTen()
+	{
+		Saved("highestLevel", 2);
+		NewGameLaunch();
+		Assert.True(Level.uiManager.throttleBar.activeSelf);
+		Assert.True(Level.uiManager.pauseBtn.activeSelf);
+		Assert.True(Level.uiManager.xadarPanel.activeSelf);
+		Assert.False(Level.uiManager.targetText1.gameObject.activeSelf);
+
+		Do("click Pause", "click QuitToMenu", "frames 40");
+		Assert.False(Level.uiManager.throttleBar.activeSelf);
+		Assert.False(Level.uiManager.xadarPanel.activeSelf);
+		SelectLevel(1);
+		Do("click Launch", "frames 70");
+		Assert.True(Level.uiManager.throttleBar.activeSelf);
+		Assert.False(Level.uiManager.xadarPanel.activeSelf);
+		Assert.True(Level.uiManager.targetText1.gameObject.activeSelf);
+		NoErrors();
+	}
+
+	[Fact]
+	public void TouchesOnTheGridSteerAndChangeSpeed()
+	{
+		NewGameLaunch();
+		float x = Level.player.transform.position.x, speed = Level.player.speedV;
+		Do("touch Began 0 0", "frames 1", "touch Moved 10 5", "frames 1", "touch Stationary 0 0", "frames 20");
+		Assert.True(Level.player.transform.position.x > x);
+		Assert.True(Level.player.speedV > speed);
+		Do("touch Ended 0 0", "frames 1", "touch Moved 10 0", "frames 1");
+		float after = Level.player.transform.position.x;
+		Do("touch Stationary 0 0", "frames 10");
+		Assert.Equal(after, Level.player.transform.position.x, 3);
+	}
+
+	[Fact]
+	public void TheDebugPanelGivesGodModeMaxLivesAndFullscreen()
+	{
+		NewGameLaunch();
+		Level.playerLives = 2;
+		Do("click GodMode", "click MaxLives", "click FullscreenToggle");
+		Assert.Equal(50000, Level.player.hp);
+		Assert.Equal(6, Level.playerLives);
+		Assert.Contains("screen: 525 x 896 fullscreen", Host.Show());
+	}
+
+	/// <summary>A laser bolt where the target is, as if it had just flown there.</summary>
+	static void Shoot(Vector3 target)
+	{
+		Object.Instantiate(Level.player.laserBolt, target, Quaternion.identity);
+		Loop.Step();
+	}
+}
