@@ -119,16 +119,28 @@ public static class Host
 		return null;
 	}
 
+	static GameObject hovered;
+
+	/// <summary>The mouse moves onto that object, leaving the one it was over.</summary>
 	static string Hover(string name)
 	{
 		GameObject go = Loop.Find(name);
 		if (go == null)
 			return "no object " + name;
+		if (hovered != null && hovered != go)
+			SendMouse(hovered, "OnMouseExit");
+		hovered = go;
+		SendMouse(go, "OnMouseOver");
+		return null;
+	}
+
+	static void SendMouse(GameObject go, string message)
+	{
 		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
 		{
 			for (Type type = script.GetType(); type != null && type != typeof(MonoBehaviour); type = type.BaseType)
 			{
-				MethodInfo method = type.GetMethod("OnMouseOver", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				MethodInfo method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				if (method != null)
 				{
 					method.Invoke(script, null);
@@ -136,7 +148,6 @@ public static class Host
 				}
 			}
 		}
-		return null;
 	}
 
 	/// <summary>

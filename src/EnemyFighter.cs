@@ -129,10 +129,6 @@ public class EnemyFighter : MonoBehaviour {
 		bolt.transform.rotation = transform.rotation;
 	}
 
-	/// <summary>
-	/// No destroyed flag guards this, so each laser hit during the explosion animation scores
-	/// again.
-	/// </summary>
 	void OnTriggerEnter2D(Collider2D other) {
 
 		// if hit by shield or blockade, explode without scoring
@@ -144,6 +140,8 @@ public class EnemyFighter : MonoBehaviour {
 		// if hit by laser, explode...
 		if (other.tag == "LaserBolt" || other.tag == "PiercingLaserBolt") {
 			animator.SetTrigger ("explode");
+			// The collider goes off so the exploding fighter scores only once.
+			GetComponent<EdgeCollider2D>().enabled = false;
 			if (other.tag == "LaserBolt") {
 				Destroy (other.gameObject);
 			}

@@ -13,7 +13,7 @@ public class MapIndicatorMouseover : MonoBehaviour {
 		Debug.Log("mouseover");
 	}
 	
-	void OnMouseOut() {
+	void OnMouseExit() {
 		mapTag.Idle();
 	}
 }

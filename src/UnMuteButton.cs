@@ -13,15 +13,14 @@ public class UnMuteButton : MonoBehaviour {
 	    if(GameController.instance.muted == false)
 		{
             this.gameObject.SetActive(false);
-			// Unlike SoundOnButton, this sets full volume instead of the master volume.
-			AudioListener.volume = 1;
+			AudioListener.volume = GameController.instance.masterVolume;
 			Debug.Log("unmuted");
 		}
 	}
 	
 	public void UnMute()
 	{
-		AudioListener.volume = 1;
+		AudioListener.volume = GameController.instance.masterVolume;
 		muteBtn.SetActive(true);
 		this.gameObject.SetActive(false);
 		GameController.instance.muted = false;

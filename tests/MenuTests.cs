@@ -99,7 +99,7 @@ public class MenuTests : Play
 		Restart();
 		string menu = Menu();
 		Assert.Equal(0.4f, Game.musicVolume, 3);
-		Assert.Equal(0.7f, Game.masterVolume, 3);
+		Assert.Contains("volume 0.7", menu);
 		Assert.Contains("1920 x 1080 fullscreen", menu);
 		NoErrors();
 	}
@@ -162,9 +162,16 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void WebLinkOpensItsAddressAndQuitEndsTheProgram()
+	public void MapTagsFollowTheMouseWebLinkOpensItsAddressAndQuitEndsTheProgram()
 	{
 		Menu();
+		Do("click NewGame", "frames 70", "press Escape", "frames 2", "hover S2Wave1", "frames 2");
+		SectorMapManager sector = Scene<SectorMapManager>("Sector2Map");
+		Assert.Contains("mouseover", log);
+		Assert.True(sector.wave1Info.infoLine.GetCurrentAnimatorStateInfo(0).IsName("extended"));
+		Do("hover S2Wave4", "frames 2");
+		Assert.True(sector.wave1Info.infoLine.GetCurrentAnimatorStateInfo(0).IsName("idle"));
+
 		Do("click WebLink");
 		Assert.Contains(log, line => line.StartsWith("open url: http"));
 		Do("click Quit");

@@ -32,6 +32,22 @@ public class RunTests : Play
 	}
 
 	[Fact]
+	public void ASectorMapReopenedForAnEarlierWaveHidesTheLaterOnes()
+	{
+		Saved("highestLevel", 12);
+		SelectLevel(11);
+		Do("click Launch", "frames 70", "click DebugWin", "frames 150", "hold Escape", "frames 30", "release Escape", "click NextMission", "frames 70");
+		Assert.Contains("S2Wave6", Buttons(Host.Show()));
+		Do("press Escape", "click S2Wave6", "frames 40", "click Launch", "frames 70", "click Pause", "click QuitToMenu", "frames 40");
+
+		var map = Buttons(Do("click NewGame", "frames 70"));
+		Assert.Contains("S2Wave4", map);
+		Assert.DoesNotContain("S2Wave5", map);
+		Assert.DoesNotContain("S2Wave6", map);
+		NoErrors();
+	}
+
+	[Fact]
 	public void FlyingAndFiringShootsPartsOffForScore()
 	{
 		NewGameLaunch();
@@ -91,6 +107,57 @@ public class RunTests : Play
 		Assert.False(Scene<GameOverPanel>("GameOverPanel").gameObject.activeSelf);
 		Assert.Contains("NewGame", Buttons(menu));
 		NoErrors();
+	}
+
+	[Fact]
+	public void TheLevelIsWonOnlyWhenTheTargetsLeftAreWithinThePaddingAndNoEngineStands()
+	{
+		NewGameLaunch();
+		MotherShip ship = Level.motherShip;
+		ship.shipComponentCount = Level.targetPadding + 1;
+		ship.shipEngineCount = 0;
+		Seconds(0.1f);
+		Assert.False(Level.levelWin);
+		ship.shipComponentCount = Level.targetPadding;
+		ship.shipEngineCount = 1;
+		Seconds(0.1f);
+		Assert.False(Level.levelWin);
+		ship.shipEngineCount = 0;
+		Seconds(0.1f);
+		Assert.True(Level.levelWin);
+		Assert.Contains("targets: 0", Host.Show());
+	}
+
+	[Fact]
+	public void TurretsFireOnlyAtAShipInRangeAndNotWhilePaused()
+	{
+		NewGameLaunch();
+		Do("click GodMode");
+		SingleTurret turret = System.Array.Find(Level.motherShip.GetComponentsInChildren<SingleTurret>(), t => t.gameObject.name == "Turret");
+		Seconds(0.5f);
+		Assert.DoesNotContain(Loop.Objects(), go => go.name.StartsWith("CannonShot"));
+
+		Level.player.transform.position = turret.transform.position - new Vector3(0f, Level.fireDistance - 1f, 0f);
+		Do("click Pause", "frames 60");
+		Assert.DoesNotContain(Loop.Objects(), go => go.name.StartsWith("CannonShot"));
+		Do("click Resume", "frames 3");
+		GameObject shot = Loop.Objects().Find(go => go.name.StartsWith("CannonShot"));
+		Assert.NotNull(shot);
+		Vector3 toShip = Level.player.transform.position - turret.transform.position;
+		Assert.True(-shot.transform.up.x * toShip.x - shot.transform.up.y * toShip.y > 0f);
+	}
+
+	[Fact]
+	public void AnEnemyFighterShotDownScoresOnce()
+	{
+		NewGameLaunch();
+		GameObject fighter = Object.Instantiate(Scene<DockedFighterBay>("FighterBay").fighter, new Vector3(5f, 30f, 0f), Quaternion.identity);
+		Seconds(0.2f);
+		Shoot(fighter.transform.position);
+		Shoot(fighter.transform.position);
+		Seconds(0.2f);
+		Assert.Equal(1, Stats.enemyFighters);
+		Assert.Equal(30, Level.levelScore);
 	}
 
 	[Fact]
@@ -173,6 +240,7 @@ public class RunTests : Play
 		Seconds(0.5f);
 		Assert.True(Level.allClear);
 		Assert.True(MusicController.instance.bossTrack.isPlaying);
+		Assert.False(MusicController.instance.mixTrack.isPlaying);
 		DeathCannon cannon = ship.GetComponentInChildren<DeathCannon>();
 		Assert.True(Mathf.Abs(CameraFollower.instance.transform.position.y - (cannon.transform.position.y - 3)) < 0.5f);
 

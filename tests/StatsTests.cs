@@ -98,7 +98,7 @@ public class StatsTests : Play
 	}
 
 	[Fact]
-	public void ABombDestroysAnEngineAndTwoEnginesInOneLaunchEarnAwardTwo()
+	public void BombsDestroyEnginesAndDockedTurretsForTheStatsAndTwoEnginesEarnAwardTwo()
 	{
 		NewGameLaunch();
 		Engine engine = Level.motherShip.GetComponentInChildren<Engine>();
@@ -110,6 +110,12 @@ public class StatsTests : Play
 		Assert.Equal(1, Level.motherShip.shipEngineCount);
 		Assert.Equal(1, Stats.engines);
 		Assert.False(Stats.awardTwoOwned);
+
+		DockedTurret docked = Scene<DockedTurret>("DockedTurret");
+		Object.Instantiate(Level.player.lightningBomb, docked.transform.position, Quaternion.identity);
+		Seconds(Level.bombLifetime + 0.3f);
+		Assert.True(docked.destroyed);
+		Assert.Equal(1, Stats.dockedTurrets);
 
 		Stats.RecordStat("EngineWithShield");
 		Assert.True(Stats.awardTwoOwned);
