@@ -57,6 +57,8 @@ public class MenuTests : Play
 		Assert.Equal(50, Game.currentLevel);
 		Assert.Contains("Wave: 2 - 4", Host.Show());
 		Assert.Equal(70, Level.levelLength);
+		Do("click Launch", "frames 70", "click DebugWin", "frames 150");
+		Assert.Equal(51, PlayerPrefs.GetInt("highestLevel"));
 		NoErrors();
 	}
 
