@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the event system (current selection, select/deselect handlers, pointer-over flag).
+// Stand-in for the Unity engine: the event system (current selection, select handlers, pointer-over flag).
 using System;
 
 namespace UnityEngine.EventSystems;
@@ -12,11 +12,6 @@ public class BaseEventData
 public interface ISelectHandler
 {
     void OnSelect(BaseEventData eventData);
-}
-
-public interface IDeselectHandler
-{
-    void OnDeselect(BaseEventData eventData);
 }
 
 public class EventSystem : Behaviour
@@ -37,9 +32,7 @@ public class EventSystem : Behaviour
     {
         if (selected == selection) return;
         var data = new BaseEventData(this);
-        var old = selected;
         selected = selection;
-        if (old) Execute<IDeselectHandler>(old, "OnDeselect", h => h.OnDeselect(data));
         if (selection) Execute<ISelectHandler>(selection, "OnSelect", h => h.OnSelect(data));
     }
 

@@ -18,7 +18,7 @@ public static class Time
 
 public enum KeyCode
 {
-    None = 0, Return = 13, Escape = 27, Space = 32
+    None = 0, Escape = 27
 }
 
 public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -54,7 +54,6 @@ public static class Input
     public static bool GetMouseButton(int button) => mouse.Contains(button);
     public static int touchCount => touchList.Length;
     public static Touch[] touches => (Touch[])touchList.Clone();
-    public static Touch GetTouch(int index) => touchList[index];
 
     internal static void NewFrame()
     {
@@ -122,12 +121,9 @@ public static class PlayerPrefs
         data.TryGetValue(key, out var e) && e.type == "int" && int.TryParse(e.value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
     public static float GetFloat(string key, float defaultValue = 0f) =>
         data.TryGetValue(key, out var e) && e.type == "float" && float.TryParse(e.value, NumberStyles.Float, CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
-    public static string GetString(string key, string defaultValue = "") =>
-        data.TryGetValue(key, out var e) && e.type == "string" ? e.value : defaultValue;
 
     public static void SetInt(string key, int value) => Put(key, "int", value.ToString(CultureInfo.InvariantCulture));
     public static void SetFloat(string key, float value) => Put(key, "float", value.ToString("R", CultureInfo.InvariantCulture));
-    public static void SetString(string key, string value) => Put(key, "string", value ?? "");
     public static bool HasKey(string key) => data.ContainsKey(key);
     public static void DeleteAll() { data.Clear(); Save(); }
 

@@ -43,11 +43,9 @@ public class Slider : Selectable
     }
 }
 
-// Setting isOn from code calls no listener either (the host invokes onValueChanged on a click).
 public class Toggle : Selectable
 {
     public bool isOn;
-    public UnityEvent<bool> onValueChanged = new();
 }
 
 public class ScrollRect : Behaviour
