@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Singleton that holds the run, the progress and the settings; reads the saved settings and
-/// progress when the scene loads and starts the menu's splash once the scene is up.
+/// progress when the scene loads (the screen mode in SetResolution) and starts the menu's splash
+/// once the scene is up.
 /// </summary>
 public class GameController : MonoBehaviour
 {
@@ -52,7 +53,6 @@ public class GameController : MonoBehaviour
 		muted = PlayerPrefs.GetInt("muted") == 1;
 		masterVolume = PlayerPrefs.GetFloat("masterVol", 1f);
 		musicVolume = PlayerPrefs.GetFloat("musicVol", 1f);
-		fullscreen = PlayerPrefs.GetInt("fullscreen") == 1;
 
 		if (muted)
 			AudioListener.volume = 0;
