@@ -147,6 +147,7 @@ public class LevelController : MonoBehaviour
 		bombsFired = 0;
 		GameController.instance.scoreLocked = false;
 
+		MusicController.instance.MixTrack();
 		launchPanel.OpenPanel();
 	}
 

@@ -58,6 +58,7 @@ public class LevelEndPanel : MonoBehaviour
 	private void MakeScores()
 	{
 		lineWaiter = 0.2f;
+		lowScoreBool = false;
 		
 		newScore = GameController.instance.score;
 		newScore += LevelController.instance.levelScore;

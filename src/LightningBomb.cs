@@ -33,14 +33,12 @@ public class LightningBomb : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Unlike LaserBolt, pause time is not added to startTime, so a bomb can explode right after
-    /// unpausing.
-    /// </summary>
     private void Update()
     {
         if (GameController.instance.paused)
         {
+            // As in LaserBolt, pause time is added to startTime so it does not age the bomb.
+            startTime += Time.deltaTime;
             return;
         }
 

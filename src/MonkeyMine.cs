@@ -18,19 +18,16 @@ public class MonkeyMine : MonoBehaviour {
 
 	void Update() {
 
-		// Pausing or ending the level returns early, so the destroy check below never sees
-		// levelActive false.
+		AnimatorStateInfo animationState = animator.GetCurrentAnimatorStateInfo(0);
+		if (animationState.IsName ("explosion_finished") || (active && !LevelController.instance.levelActive)) {
+			Destroy (this.gameObject);
+		}
+
 		if (GameController.instance.paused || !LevelController.instance.levelActive || LevelController.instance.allClear) {
 			animator.speed = 0;
 			return;
 		} else {
 			animator.speed = 1.0f + (0.01f * GameController.instance.currentLevel);
-		}
-
-
-		AnimatorStateInfo animationState = animator.GetCurrentAnimatorStateInfo(0);
-		if (animationState.IsName ("explosion_finished") || (active && !LevelController.instance.levelActive)) {
-			Destroy (this.gameObject);
 		}
 
 		// If player is in range of mine, change mode
@@ -47,9 +44,9 @@ public class MonkeyMine : MonoBehaviour {
 
 	void FixedUpdate () {
 		if (GameController.instance.paused) {
-			// The body sleeps while paused and wakes afterwards, but it still gets the rotation
-			// and force below.
+			// The body sleeps while paused and wakes afterwards.
 			rb2d.Sleep ();
+			return;
 		} else if (rb2d.IsSleeping ()) {
 			rb2d.WakeUp ();
 		}

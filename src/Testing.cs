@@ -27,8 +27,7 @@ public class Testing : MonoBehaviour {
         }
         if (num == 3)
         {
-            // Preset 3 here is a landscape size, unlike the portrait sizes of the others.
-            Screen.SetResolution(1638, 1024, true);
+            Screen.SetResolution(600, 1024, true);
         }
         if (num == 4)
         {
