@@ -534,7 +534,7 @@ public static class Scenes
 		Part<ShieldGenerator>(shield, "ShieldGenerator2", "ShieldGenerator", 1.8f, -1.2f, 20);
 		Part<EnemyObject>(ship, "Sensor3", "Sensor", 0, 34.2f, 15);
 
-		Box(Go("Blockade", ship, true, -1.5f, 38, "Blockade"), 1f, 0.5f);
+		Box(Go("Blockade", ship, true, 1.5f, 38, "Blockade"), 1f, 0.5f);
 		// Boss waves carry no engines: the death cannons' power sources are theirs.
 		bool boss = level % 6 == 0;
 		if (!boss)

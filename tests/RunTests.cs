@@ -163,19 +163,32 @@ public class RunTests : Play
 	[Fact]
 	public void AWonLevelTalliesTheScoreUnlocksTheNextAndLeadsToItsMission()
 	{
+		// Won by play in three launches; the padding spares the shielded sensor and the mount's turret.
 		NewGameLaunch();
-		Do("hold Fire1", "frames 120", "release Fire1");
-		int levelScore = Level.levelScore, shots = Level.shotsFired;
-		Do("click DebugWin", "frames 2");
+		// Lasers from three lanes, bombs on the fuel tank and the fighter bay; a missile ends it.
+		Do("hold Fire1", "frames 60", "press Fire2", "axis Horizontal 1", "frames 34", "axis Horizontal 0", "frames 40",
+			"axis Horizontal -1", "frames 68", "axis Horizontal 0", "frames 30", "press Fire2", "frames 150", "release Fire1",
+			"click Launch", "frames 70");
+		// Bombs on the tough cannon, the docked turret and the magnator, lasers through the shield; the mine ends it.
+		Do("axis Horizontal -1", "frames 34", "axis Horizontal 0", "frames 66", "press Fire2", "axis Horizontal 1", "hold Fire1",
+			"frames 54", "axis Horizontal 0", "frames 46", "press Fire2", "axis Horizontal -1", "frames 20", "axis Horizontal 0",
+			"frames 62", "axis Horizontal 1", "axis Vertical -1", "frames 34", "axis Horizontal 0", "axis Vertical 0", "press Fire2",
+			"frames 600", "release Fire1", "click Launch", "frames 70");
+		// At full speed a bomb on the engine, slowing down one on both exhaust ports, at the slowest one on the shielded engine.
+		Do("axis Vertical 1", "frames 249", "press Fire2", "axis Vertical -1", "axis Horizontal -1", "frames 27", "axis Horizontal 0",
+			"frames 45", "axis Vertical 0", "frames 25", "press Fire2", "axis Vertical -1", "frames 100", "axis Vertical 0",
+			"press Fire2", "frames 70");
 		Assert.True(Level.levelWin);
 		Assert.True(Level.allClear);
 		Assert.False(Level.player.shipActive);
+		Assert.Equal(4, Level.playerLives);
+		int levelScore = Level.levelScore, shots = Level.shotsFired, bombs = Level.bombsFired;
 
 		string tally = Seconds(2.5f);
 		Assert.Equal(11, Game.highestLevel);
 		Assert.Equal(11, PlayerPrefs.GetInt("highestLevel"));
 		Do("hold Escape", "frames 30", "release Escape");
-		int expected = levelScore + 70 * Game.distanceBonus - shots * Game.costPerShot;
+		int expected = levelScore + 70 * Game.distanceBonus - shots * Game.costPerShot - bombs * Game.costPerBomb - 2 * Game.fighterCost;
 		Assert.Equal(expected, Game.score);
 		Assert.True(Game.scoreLocked);
 		Assert.Equal("NextMission", Selected());
