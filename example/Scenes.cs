@@ -149,7 +149,9 @@ public static class Scenes
 		debrisV.AddComponent<DebrisManagerV>().speed = 1f;
 		Go("DebrisField", debrisV).AddComponent<DebrisField>();
 
-		// Menu: splash, intro, buttons. (The manual panel comes first: its menu button has its name.)
+		// Menu: splash, intro, buttons. (The manual panel comes first: its menu button has its name.
+		// The pause panel comes before it: on Escape its Update must still see the manual open.)
+		GameObject pauseGo = Go("PausePanel", null, false);
 		GameObject manual = Go("PilotManual", null, false);
 		GameObject menuGo = Go("Menu");
 		MenuManager menu = menuGo.AddComponent<MenuManager>();
@@ -371,7 +373,6 @@ public static class Scenes
 		OnBtn<EraseDataButton>("EraseConfirm", eraseGo, b => b.Clear);
 
 		// Pause panel.
-		GameObject pauseGo = Go("PausePanel", null, false);
 		InGameSettingsPanel pause = level.ingameSettings = pauseGo.AddComponent<InGameSettingsPanel>();
 		pause.trackPausedTime = true;
 		pause.pilotManual = manual;

@@ -149,6 +149,17 @@ public class MenuTests : Play
 	}
 
 	[Fact]
+	public void EscapeInTheManualOpenedFromThePausePanelClosesTheManualFirst()
+	{
+		Menu();
+		NewGameLaunch();
+		Assert.Contains("Resume", Buttons(Do("click Pause", "click PauseManual", "press Escape")));
+		Assert.False(Scene<HelpPanel>("PilotManual").gameObject.activeSelf);
+		Do("press Escape");
+		Assert.False(Game.paused);
+	}
+
+	[Fact]
 	public void EraseDataCancelsOrWipesEverySaveAndReloads()
 	{
 		Saved("highestLevel", 9);
