@@ -491,7 +491,7 @@ public static class Scenes
 		Btn("MaxLives", debugGo, testing.MaxLives);
 		Btn("FullscreenToggle", debugGo, testing.FullscreenToggle);
 		UIMaskOpenerWithClose debugMask = debugGo.AddComponent<UIMaskOpenerWithClose>();
-		debugMask.maskAnimator = Anim(debugGo, "open; close:open>closing; closing=0.5>closed");
+		debugMask.maskAnimator = Anim(debugGo, "open; open:>open; close:open>closing; closing=0.5>closed");
 		Btn("DebugClose", debugGo, debugMask.Close);
 		Btn("Debug", null, () => { debugGo.SetActive(true); debugMask.Open(); });
 	}

@@ -318,6 +318,13 @@ public class RunTests : Play
 		Assert.Contains("screen: 525 x 896 fullscreen", Host.Show());
 	}
 
+	[Fact]
+	public void TheDebugButtonBringsThePanelBackWhileItClosesAndOnceClosed()
+	{
+		Assert.Contains("DebugWin", Buttons(Do("click DebugClose", "frames 10", "click Debug", "frames 60")));
+		Assert.Contains("DebugWin", Buttons(Do("click DebugClose", "frames 60", "click Debug", "frames 60")));
+	}
+
 	/// <summary>A laser bolt where the target is, as if it had just flown there.</summary>
 	static void Shoot(Vector3 target)
 	{
