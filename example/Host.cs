@@ -77,15 +77,15 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Clicks the active, interactable button of that name: like a pointer click it selects the
-	/// button, then invokes its onClick.
+	/// Clicks the active, enabled, interactable button of that name: like a pointer click it selects
+	/// the button, then invokes its onClick.
 	/// </summary>
 	public static bool Click(string name)
 	{
 		foreach (GameObject go in Loop.Objects())
 		{
 			Button button = go.GetComponent<Button>();
-			if (go.name != name || !go.activeInHierarchy || button == null || !button.interactable)
+			if (go.name != name || button == null || !button.isActiveAndEnabled || !button.interactable)
 				continue;
 			if (EventSystem.current != null)
 				EventSystem.current.SetSelectedGameObject(go);
@@ -151,9 +151,9 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The screen as text: active buttons (marked when not interactable), active non-empty texts
-	/// as "Name: text", active sliders, the selected object, the screen, the listener volume and the
-	/// music playing.
+	/// The screen as text: active, enabled buttons (marked when not interactable), active non-empty
+	/// texts as "Name: text", active sliders, the selected object, the screen, the listener volume and
+	/// the music playing.
 	/// </summary>
 	public static string Show()
 	{
@@ -164,7 +164,7 @@ public static class Host
 			if (!go.activeInHierarchy)
 				continue;
 			Button button = go.GetComponent<Button>();
-			if (button != null)
+			if (button != null && button.enabled)
 				buttons.Add(button.interactable ? go.name : go.name + " (not interactable)");
 			foreach (Text text in go.GetComponents<Text>())
 			{

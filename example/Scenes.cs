@@ -457,8 +457,9 @@ public static class Scenes
 		Anim(overGo, "idle; reset:>idle; lose:idle>gameoverpanel_lose; gameoverpanel_lose=2>gameoverpanel_lose_done; win:idle>gameoverpanel_win; gameoverpanel_win=2>gameoverpanel_win_done");
 		GameOverPanel over = level.gameOverPanel = overGo.AddComponent<GameOverPanel>();
 		MainMenuButton toMenu = overGo.AddComponent<MainMenuButton>();
-		over.winMenuButton = Btn("WinMenu", overGo, toMenu.MainMenu).gameObject;
-		over.loseMenuButton = Btn("LoseMenu", overGo, toMenu.MainMenu).gameObject;
+		// Each menu button is on only in its own ending's states.
+		over.winMenuButton = ClipSwitch.Add(Btn("WinMenu", overGo, toMenu.MainMenu), "gameoverpanel_win gameoverpanel_win_done", 0, true).gameObject;
+		over.loseMenuButton = ClipSwitch.Add(Btn("LoseMenu", overGo, toMenu.MainMenu), "gameoverpanel_lose gameoverpanel_lose_done", 0, true).gameObject;
 		GameObject fire = Go("Housefire");
 		fire.AddComponent<Image>();
 		fire.AddComponent<Text>().text = "fire";
@@ -805,8 +806,9 @@ public static class Scenes
 }
 
 /// <summary>
-/// Stands in for an animation clip's curve on a component's enabled flag (a collider, a text): the
-/// target is on only in (or only out of) one state of the Animator on its object or above it.
+/// Stands in for an animation clip's curve on a component's enabled flag (a collider, a text, a
+/// button): the target is on only in (or only out of) one or more states (names apart by spaces) of
+/// the Animator on its object or above it.
 /// </summary>
 public class ClipSwitch : MonoBehaviour
 {
@@ -828,7 +830,8 @@ public class ClipSwitch : MonoBehaviour
 
 	void Update()
 	{
-		bool inState = GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(layer).IsName(state);
+		AnimatorStateInfo info = GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(layer);
+		bool inState = Array.Exists(state.Split(' '), info.IsName);
 		target.enabled = inState == onInState;
 	}
 }

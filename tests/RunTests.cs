@@ -99,6 +99,7 @@ public class RunTests : Play
 		NewGameLaunch();
 		Level.playerLives = 1;
 		string over = Seconds(20f);
+		Assert.DoesNotContain("WinMenu", Buttons(over));
 		Assert.False(Game.gameActive);
 		Assert.True(Scene<GameOverPanel>("GameOverPanel").lose);
 		Assert.Equal("LoseMenu", Selected());
@@ -216,7 +217,8 @@ public class RunTests : Play
 		SelectLevel(30);
 		Do("click Launch", "frames 70", "click DebugWin", "frames 150", "hold Escape", "frames 30", "release Escape");
 		Assert.Equal(30, Game.highestLevel);
-		Do("click NextMission", "frames 150");
+		Assert.DoesNotContain("LoseMenu", Buttons(Do("click NextMission", "frames 150")));
+		Assert.Equal("no button LoseMenu", Host.Run("click LoseMenu"));
 		Assert.True(Scene<GameOverPanel>("GameOverPanel").win);
 		Assert.True(MusicController.instance.winTrack.isPlaying);
 		Assert.True(Stats.awardSevenOwned);
