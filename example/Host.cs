@@ -49,6 +49,7 @@ public static class Host
 				case "release/2": Key(w[1], false); return null;
 				case "axis/3": Input.SetAxis(w[1], Number(w[2])); return null;
 				case "click/2": return Click(w[1]) ? null : "no button " + w[1];
+				case "click/3": return Click(w[1], int.Parse(w[2])) ? null : "no button " + w[1] + " " + w[2];
 				case "slider/3": return Slide(w[1], Number(w[2]));
 				case "touch/4": return Touching(w[1], Number(w[2]), Number(w[3]));
 				case "hover/2": return Hover(w[1]);
@@ -77,15 +78,15 @@ public static class Host
 	}
 
 	/// <summary>
-	/// Clicks the active, enabled, interactable button of that name: like a pointer click it selects
-	/// the button, then invokes its onClick.
+	/// Clicks the nth (from 1) active, enabled, interactable button of that name: like a pointer
+	/// click it selects the button, then invokes its onClick.
 	/// </summary>
-	public static bool Click(string name)
+	public static bool Click(string name, int nth = 1)
 	{
 		foreach (GameObject go in Loop.Objects())
 		{
 			Button button = go.GetComponent<Button>();
-			if (go.name != name || button == null || !button.isActiveAndEnabled || !button.interactable)
+			if (go.name != name || button == null || !button.isActiveAndEnabled || !button.interactable || --nth > 0)
 				continue;
 			if (EventSystem.current != null)
 				EventSystem.current.SetSelectedGameObject(go);
@@ -152,8 +153,8 @@ public static class Host
 
 	/// <summary>
 	/// The screen as text: active, enabled buttons (marked when not interactable), active non-empty
-	/// texts as "Name: text", active sliders, the selected object, the screen, the listener volume and
-	/// the music playing.
+	/// texts as "Name: text", active sliders, active scroll views' vertical positions, the selected
+	/// object, the screen, the listener volume and the music playing.
 	/// </summary>
 	public static string Show()
 	{
@@ -177,6 +178,9 @@ public static class Host
 			Slider slider = go.GetComponent<Slider>();
 			if (slider != null)
 				lines.AppendLine("slider " + go.name + ": " + Format(slider.value));
+			ScrollRect scroll = go.GetComponent<ScrollRect>();
+			if (scroll != null)
+				lines.AppendLine("scroll " + go.name + ": " + Format(scroll.verticalNormalizedPosition));
 		}
 		GameObject selected = EventSystem.current == null ? null : EventSystem.current.currentSelectedGameObject;
 		return "buttons: " + string.Join(", ", buttons) + Environment.NewLine + lines

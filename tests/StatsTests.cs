@@ -66,6 +66,18 @@ public class StatsTests : Play
 	}
 
 	[Fact]
+	public void ALaterAwardOfTheListIsSelectedByNumberAndTheListScrollsToIt()
+	{
+		foreach (string award in new[] {"Two", "Seven", "Nine"})
+			PlayerPrefs.SetInt("award" + award + "Owned", 1);
+		Saved("awardTenOwned", 1);
+		Assert.Contains("scroll AwardsScroll: 1", Do("click Awards", "frames 2"));
+		string panel = Do("click AwardItem(Clone) 4", "frames 70");
+		Assert.Contains("AwardTitle: award ten", panel);
+		Assert.Contains("scroll AwardsScroll: 0.47", panel);
+	}
+
+	[Fact]
 	public void ShortPausesEarnNoAwardNine()
 	{
 		NewGameLaunch();
