@@ -149,7 +149,9 @@ public static class Scenes
 		debrisV.AddComponent<DebrisManagerV>().speed = 1f;
 		Go("DebrisField", debrisV).AddComponent<DebrisField>();
 
-		// Menu: splash, intro, buttons. (The manual panel comes first: its menu button has its name.)
+		// Menu: splash, intro, buttons. (The manual panel comes first: its menu button has its name.
+		// The pause panel comes before it: on Escape its Update must still see the manual open.)
+		GameObject pauseGo = Go("PausePanel", null, false);
 		GameObject manual = Go("PilotManual", null, false);
 		GameObject menuGo = Go("Menu");
 		MenuManager menu = menuGo.AddComponent<MenuManager>();
@@ -371,7 +373,6 @@ public static class Scenes
 		OnBtn<EraseDataButton>("EraseConfirm", eraseGo, b => b.Clear);
 
 		// Pause panel.
-		GameObject pauseGo = Go("PausePanel", null, false);
 		InGameSettingsPanel pause = level.ingameSettings = pauseGo.AddComponent<InGameSettingsPanel>();
 		pause.trackPausedTime = true;
 		pause.pilotManual = manual;
@@ -456,8 +457,9 @@ public static class Scenes
 		Anim(overGo, "idle; reset:>idle; lose:idle>gameoverpanel_lose; gameoverpanel_lose=2>gameoverpanel_lose_done; win:idle>gameoverpanel_win; gameoverpanel_win=2>gameoverpanel_win_done");
 		GameOverPanel over = level.gameOverPanel = overGo.AddComponent<GameOverPanel>();
 		MainMenuButton toMenu = overGo.AddComponent<MainMenuButton>();
-		over.winMenuButton = Btn("WinMenu", overGo, toMenu.MainMenu).gameObject;
-		over.loseMenuButton = Btn("LoseMenu", overGo, toMenu.MainMenu).gameObject;
+		// Each menu button is on only in its own ending's states.
+		over.winMenuButton = ClipSwitch.Add(Btn("WinMenu", overGo, toMenu.MainMenu), "gameoverpanel_win gameoverpanel_win_done", 0, true).gameObject;
+		over.loseMenuButton = ClipSwitch.Add(Btn("LoseMenu", overGo, toMenu.MainMenu), "gameoverpanel_lose gameoverpanel_lose_done", 0, true).gameObject;
 		GameObject fire = Go("Housefire");
 		fire.AddComponent<Image>();
 		fire.AddComponent<Text>().text = "fire";
@@ -490,7 +492,7 @@ public static class Scenes
 		Btn("MaxLives", debugGo, testing.MaxLives);
 		Btn("FullscreenToggle", debugGo, testing.FullscreenToggle);
 		UIMaskOpenerWithClose debugMask = debugGo.AddComponent<UIMaskOpenerWithClose>();
-		debugMask.maskAnimator = Anim(debugGo, "open; close:open>closing; closing=0.5>closed");
+		debugMask.maskAnimator = Anim(debugGo, "open; open:>open; close:open>closing; closing=0.5>closed");
 		Btn("DebugClose", debugGo, debugMask.Close);
 		Btn("Debug", null, () => { debugGo.SetActive(true); debugMask.Open(); });
 	}
@@ -804,8 +806,9 @@ public static class Scenes
 }
 
 /// <summary>
-/// Stands in for an animation clip's curve on a component's enabled flag (a collider, a text): the
-/// target is on only in (or only out of) one state of the Animator on its object or above it.
+/// Stands in for an animation clip's curve on a component's enabled flag (a collider, a text, a
+/// button): the target is on only in (or only out of) one or more states (names apart by spaces) of
+/// the Animator on its object or above it.
 /// </summary>
 public class ClipSwitch : MonoBehaviour
 {
@@ -827,7 +830,8 @@ public class ClipSwitch : MonoBehaviour
 
 	void Update()
 	{
-		bool inState = GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(layer).IsName(state);
+		AnimatorStateInfo info = GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(layer);
+		bool inState = Array.Exists(state.Split(' '), info.IsName);
 		target.enabled = inState == onInState;
 	}
 }
