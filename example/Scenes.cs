@@ -457,9 +457,9 @@ public static class Scenes
 		Anim(overGo, "idle; reset:>idle; lose:idle>gameoverpanel_lose; gameoverpanel_lose=2>gameoverpanel_lose_done; win:idle>gameoverpanel_win; gameoverpanel_win=2>gameoverpanel_win_done");
 		GameOverPanel over = level.gameOverPanel = overGo.AddComponent<GameOverPanel>();
 		MainMenuButton toMenu = overGo.AddComponent<MainMenuButton>();
-		// Each menu button is on only in its own ending's states.
-		over.winMenuButton = ClipSwitch.Add(Btn("WinMenu", overGo, toMenu.MainMenu), "gameoverpanel_win gameoverpanel_win_done", 0, true).gameObject;
-		over.loseMenuButton = ClipSwitch.Add(Btn("LoseMenu", overGo, toMenu.MainMenu), "gameoverpanel_lose gameoverpanel_lose_done", 0, true).gameObject;
+		// Each menu button comes on once its own ending has played.
+		over.winMenuButton = ClipSwitch.Add(Btn("WinMenu", overGo, toMenu.MainMenu), "gameoverpanel_win_done", 0, true).gameObject;
+		over.loseMenuButton = ClipSwitch.Add(Btn("LoseMenu", overGo, toMenu.MainMenu), "gameoverpanel_lose_done", 0, true).gameObject;
 		GameObject fire = Go("Housefire");
 		fire.AddComponent<Image>();
 		fire.AddComponent<Text>().text = "fire";
@@ -807,8 +807,8 @@ public static class Scenes
 
 /// <summary>
 /// Stands in for an animation clip's curve on a component's enabled flag (a collider, a text, a
-/// button): the target is on only in (or only out of) one or more states (names apart by spaces) of
-/// the Animator on its object or above it.
+/// button): the target is on only in (or only out of) one state of the Animator on its object or
+/// above it.
 /// </summary>
 public class ClipSwitch : MonoBehaviour
 {
@@ -830,8 +830,7 @@ public class ClipSwitch : MonoBehaviour
 
 	void Update()
 	{
-		AnimatorStateInfo info = GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(layer);
-		bool inState = Array.Exists(state.Split(' '), info.IsName);
+		bool inState = GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(layer).IsName(state);
 		target.enabled = inState == onInState;
 	}
 }
