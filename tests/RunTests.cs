@@ -149,6 +149,35 @@ public class RunTests : Play
 	}
 
 	[Fact]
+	public void AnAwakenedMineHoldsStillWhilePausedAndIsGoneOnceTheRunEnds()
+	{
+		NewGameLaunch();
+		// Below the shield, within reach of the mine.
+		Level.player.transform.position = new Vector3(0f, 31.5f, 0f);
+		Do("frames 2", "click Pause");
+		Transform mine = Loop.Find("MonkeyMine").transform;
+		Vector3 position = mine.position;
+		float angle = mine.eulerAngles.z;
+		Seconds(1f);
+		Assert.Equal(position, mine.position);
+		Assert.Equal(angle, mine.eulerAngles.z);
+
+		// The ship flies into the shield; the launch panel waits with the next one.
+		string parked = Do("click Resume", "frames 600");
+		Assert.Null(Loop.Find("MonkeyMine"));
+		Assert.Contains("Fighters: 5", parked);
+	}
+
+	[Fact]
+	public void ABombDroppedBeforeAPauseStillReachesItsTarget()
+	{
+		NewGameLaunch();
+		string after = Do("frames 75", "press Fire2", "frames 10", "click Pause", "frames 120", "click Resume", "frames 70");
+		Assert.True(Scene<EnemyBombableObject>("FuelTank").destroyed);
+		Assert.Contains("targets: 18", after);
+	}
+
+	[Fact]
 	public void AnEnemyFighterShotDownScoresOnce()
 	{
 		NewGameLaunch();
@@ -207,20 +236,21 @@ public class RunTests : Play
 	public void LostFightersAreRebuiltFromTheScoreAtTheTally()
 	{
 		NewGameLaunch();
-		Level.playerLives = 4;
-		Level.levelScore = 250 - 70 * Game.distanceBonus;
-		Do("click DebugWin", "frames 150", "hold Escape", "frames 30", "release Escape");
-		Assert.Equal(6, Level.playerLives);
-		Assert.Equal(50, Game.score);
+		Level.playerLives = 3;
+		Do("click DebugWin", "frames 150", "hold Escape", "frames 30", "release Escape", "frames 60");
+		// The 140 distance bonus pays for one fighter of the three lost.
+		Assert.Equal(4, Level.playerLives);
+		Assert.Equal(40, Game.score);
+		GameObject lowScore = Scene<LevelEndPanel>("LevelEndPanel").lowScoreText;
+		Assert.True(lowScore.activeSelf);
 
 		Do("click NextMission", "frames 70", "click S2Wave5", "frames 40", "click Launch", "frames 70");
-		Level.playerLives = 3;
-		Level.levelScore = 0;
+		Level.levelScore = 118;
 		Do("click DebugWin", "frames 150", "hold Escape", "frames 30", "release Escape", "frames 60");
-		// 50 and the 142 distance bonus pay for one fighter of the three lost.
-		Assert.Equal(4, Level.playerLives);
-		Assert.Equal(92, Game.score);
-		Assert.True(Scene<LevelEndPanel>("LevelEndPanel").lowScoreText.activeSelf);
+		// 40, 118 and the 142 distance bonus pay for both fighters lost.
+		Assert.Equal(6, Level.playerLives);
+		Assert.Equal(100, Game.score);
+		Assert.False(lowScore.activeSelf);
 	}
 
 	[Fact]
@@ -269,6 +299,10 @@ public class RunTests : Play
 		Seconds(0.5f);
 		Assert.False(ship.deathCannonExists);
 		Assert.True(Level.levelWin);
+
+		// The next mission's level plays the mix again.
+		Do("frames 150", "hold Escape", "frames 30", "release Escape", "click NextMission", "frames 70", "press Escape", "click S2Wave1", "frames 40");
+		Assert.Contains("music: MixTrack", Do("click 7laser", "frames 40"));
 		NoErrors();
 	}
 
@@ -325,12 +359,13 @@ public class RunTests : Play
 	[Fact]
 	public void TheDebugPanelGivesGodModeMaxLivesAndFullscreen()
 	{
+		Saved("resolution", 3);
 		NewGameLaunch();
 		Level.playerLives = 2;
 		Do("click GodMode", "click MaxLives", "click FullscreenToggle");
 		Assert.Equal(50000, Level.player.hp);
 		Assert.Equal(6, Level.playerLives);
-		Assert.Contains("screen: 525 x 896 fullscreen", Host.Show());
+		Assert.Contains("screen: 600 x 1024 fullscreen", Host.Show());
 	}
 
 	[Fact]
