@@ -46,8 +46,9 @@ public class DockedFighterBay : DockedTurret {
 
         float distToPlayer = Vector2.Distance(transform.position, LevelController.instance.player.transform.position);
         AnimatorStateInfo state = animator.GetCurrentAnimatorStateInfo(0);
-        // Launches only from the closed state, not while a close is pending.
-        if (distToPlayer <= fireDistance && !destroyed && !closing && state.shortNameHash == Animator.StringToHash("closed"))
+        // Launches only from the closed state, not while a close is pending or the opening transition
+        // still reports the closed state.
+        if (distToPlayer <= fireDistance && !destroyed && !closing && state.shortNameHash == Animator.StringToHash("closed") && !animator.IsInTransition(0))
         {
             Launch();
             animator.SetTrigger("open");

@@ -33,7 +33,7 @@ public class EnemyFighter : MonoBehaviour {
 		angleIncreasing = true;
 		// init move vars
 		speed = LevelController.instance.enemyFighterSpeed  * (1.0f + (0.01f * GameController.instance.currentLevel));
-		fireRate = LevelController.instance.enemyFighterFireRate * (1.0f + (0.01f * GameController.instance.currentLevel));
+		fireRate = LevelController.instance.enemyFighterFireRate / (1.0f + (0.01f * GameController.instance.currentLevel));
 
 		// Fighters are removed on a fixed lifetime even if they are never shot.
 		deathTimer = Time.time + LevelController.instance.enemyFighterLifetime;
@@ -71,6 +71,12 @@ public class EnemyFighter : MonoBehaviour {
 			    LevelController.instance.allClear ||
 			    !LevelController.instance.levelActive) {
 				Destroy (gameObject);
+			}
+			// The collider goes off when the fighter explodes; it then stops where it was hit and
+			// no longer fires.
+			if (!GetComponent<EdgeCollider2D>().enabled) {
+				rb2d.velocity = Vector2.zero;
+				return;
 			}
 			// Back & forth motion, while in air
 			TurnFighter ();
@@ -121,8 +127,7 @@ public class EnemyFighter : MonoBehaviour {
 			return;
 		}
 		
-		// fireRate is a delay between shots, so the level scaling that raises it makes later
-		// levels fire more slowly.
+		// fireRate is the delay between shots, divided by the level scaling.
 		nextFire = Time.time + fireRate;
 
 		GameObject bolt = Instantiate (cannonShot, muzzle.transform.position, Quaternion.identity) as GameObject;

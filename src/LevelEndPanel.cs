@@ -82,7 +82,7 @@ public class LevelEndPanel : MonoBehaviour
 		{
 			lowScoreBool = true;
 			
-			fightersBuilt = newScore / GameController.instance.fighterCost;
+			fightersBuilt = Mathf.Max(0, newScore) / GameController.instance.fighterCost;
 			fighterPenalty = fightersBuilt * GameController.instance.fighterCost;
 		}
 		

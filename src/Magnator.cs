@@ -14,13 +14,17 @@ public class Magnator : EnemyObject {
 
 	void Update() {
 
-		// Destroyed magnators return early and never reach base.Update, so they skip the win
-		// explosion.
-		if (GameController.instance.paused || !LevelController.instance.levelActive || LevelController.instance.allClear || destroyed) {
+		if (GameController.instance.paused || !LevelController.instance.levelActive || LevelController.instance.allClear) {
 			animator.speed = 0;
 			return;
 		} else {
 			animator.speed = 1.0f + (0.01f * GameController.instance.currentLevel);
+		}
+
+		// Destroyed magnators play their destroy animation but return here and never reach
+		// base.Update, so they skip the win explosion.
+		if (destroyed) {
+			return;
 		}
 
 		base.Update ();

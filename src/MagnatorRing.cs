@@ -63,6 +63,7 @@ public class MagnatorRing : MonoBehaviour {
 		// Check for player hits
 		if (other.tag == "Player" && !effect) {
 			effect = true;
+			startTime = Time.time;
 			transform.position = LevelController.instance.player.transform.position;
 			LevelController.instance.player.magnator++;
 		}
@@ -81,6 +82,7 @@ public class MagnatorRing : MonoBehaviour {
 	public void EndRing() {
 		if (effect) {
 			LevelController.instance.player.magnator--;
+			effect = false;
 		}
 		Destroy (gameObject);
 	}

@@ -59,11 +59,11 @@ public class MovementGrid : MonoBehaviour
                     LevelController.instance.player.Move(motion);
 
                     // And then increase/decrease speed up/down
-                    if (touch.deltaPosition.y > deadzone * 1f)
+                    if (curDragPos.y > deadzone * 1f)
                     {
                         LevelController.instance.player.Accelerate(2f);
                     }
-                    if (touch.deltaPosition.y < -deadzone * 1f)
+                    if (curDragPos.y < -deadzone * 1f)
                     {
                         LevelController.instance.player.Accelerate(-2f);
                     }

@@ -18,8 +18,6 @@ public class UIMaskOpenerWithClose : MonoBehaviour
     {
         if (closing)
         {
-            // The closing flag is never cleared, so after a later Open the object would switch off
-            // again whenever the state is closed.
             if(maskAnimator.GetCurrentAnimatorStateInfo(0).shortNameHash == Animator.StringToHash("closed"))
             {
                 gameObject.SetActive(false);
@@ -30,6 +28,7 @@ public class UIMaskOpenerWithClose : MonoBehaviour
     public void Open()
     {
         maskAnimator.SetTrigger("open");
+        closing = false;
     }
 
     public void Close()

@@ -178,16 +178,34 @@ public class RunTests : Play
 	}
 
 	[Fact]
-	public void AnEnemyFighterShotDownScoresOnce()
+	public void AnEnemyFighterShotDownScoresOnceAndStopsWhereItWasHit()
 	{
 		NewGameLaunch();
 		GameObject fighter = Object.Instantiate(Scene<DockedFighterBay>("FighterBay").fighter, new Vector3(5f, 30f, 0f), Quaternion.identity);
-		Seconds(0.2f);
+		Seconds(1.2f);
 		Shoot(fighter.transform.position);
-		Shoot(fighter.transform.position);
-		Seconds(0.2f);
+		Vector3 hit = fighter.transform.position;
+		Shoot(hit);
+		Seconds(0.3f);
+		Assert.Equal(hit, fighter.transform.position);
 		Assert.Equal(1, Stats.enemyFighters);
 		Assert.Equal(30, Level.levelScore);
+	}
+
+	[Fact]
+	public void AMagnatorRingThatReachesTheShipLateInItsFlightSlowsItForTheWholeEffect()
+	{
+		NewGameLaunch();
+		Do("click GodMode");
+		GameObject prefab = Scene<Magnator>("Magnator").mag_ring;
+		MagnatorRing ring = Object.Instantiate(prefab, Level.player.transform.position + new Vector3(0f, 30f, 0f), Quaternion.identity).GetComponent<MagnatorRing>();
+		ring.Launch(0f);
+		Seconds(2.5f);
+		ring.transform.position = Level.player.transform.position;
+		Seconds(2.8f);
+		Assert.Equal(1, Level.player.magnator);
+		Seconds(0.4f);
+		Assert.Equal(0, Level.player.magnator);
 	}
 
 	[Fact]
@@ -251,6 +269,14 @@ public class RunTests : Play
 		Assert.Equal(6, Level.playerLives);
 		Assert.Equal(100, Game.score);
 		Assert.False(lowScore.activeSelf);
+
+		// A score run below zero by shots builds none of the fighters lost.
+		Do("click NextMission", "frames 70", "click S2Wave6", "frames 40", "click Launch", "frames 70");
+		Level.playerLives = 3;
+		Level.shotsFired = 500;
+		Do("click DebugWin", "frames 150", "hold Escape", "frames 30", "release Escape", "frames 60");
+		Assert.Equal(3, Level.playerLives);
+		Assert.Equal(100 + 144 - 500, Game.score);
 	}
 
 	[Fact]
@@ -347,8 +373,11 @@ public class RunTests : Play
 	{
 		NewGameLaunch();
 		float x = Level.player.transform.position.x, speed = Level.player.speedV;
-		Do("touch Began 0 0", "frames 1", "touch Moved 10 5", "frames 1", "touch Stationary 0 0", "frames 20");
+		// A sideways drag with a slight drift steers without a change of speed; an upward one speeds up.
+		Do("touch Began 0 0", "frames 1", "touch Moved 10 2", "frames 1", "touch Stationary 0 0", "frames 20");
 		Assert.True(Level.player.transform.position.x > x);
+		Assert.Equal(speed, Level.player.speedV);
+		Do("touch Moved 1 10", "frames 1");
 		Assert.True(Level.player.speedV > speed);
 		Do("touch Ended 0 0", "frames 1", "touch Moved 10 0", "frames 1");
 		float after = Level.player.transform.position.x;
@@ -373,6 +402,8 @@ public class RunTests : Play
 	{
 		Assert.Contains("DebugWin", Buttons(Do("click DebugClose", "frames 10", "click Debug", "frames 60")));
 		Assert.Contains("DebugWin", Buttons(Do("click DebugClose", "frames 60", "click Debug", "frames 60")));
+		// In the frame the panel has just reached its closed state.
+		Assert.Contains("DebugWin", Buttons(Do("click DebugClose", "frames 30", "click Debug", "frames 60")));
 	}
 
 	/// <summary>A laser bolt where the target is, as if it had just flown there.</summary>

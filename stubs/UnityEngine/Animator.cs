@@ -94,6 +94,9 @@ public class Animator : Behaviour
         return new AnimatorStateInfo { shortNameHash = s.hash, length = s.length, normalizedTime = s.length > 0f ? t / s.length : t };
     }
 
+    // Triggered transitions here take no time, so none is ever under way.
+    public bool IsInTransition(int layerIndex) => false;
+
     // Hash 0 keeps the current state; layer -1 means the first layer (that holds the state).
     public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
     {

@@ -88,6 +88,7 @@ public static class Mathf
 
     public static float Abs(float f) => Math.Abs(f);
     public static int Abs(int i) => Math.Abs(i);
+    public static int Max(int a, int b) => Math.Max(a, b);
     public static float Sin(float f) => (float)Math.Sin(f);
     public static float Cos(float f) => (float)Math.Cos(f);
     public static float Atan(float f) => (float)Math.Atan(f);
