@@ -44,6 +44,10 @@ public class EnemyFighter : MonoBehaviour {
 	void Update ()
 	{
 		if (GameController.instance.paused) {
+			// While paused the fighter holds still, and pause time does not count towards its
+			// lifetime.
+			rb2d.velocity = Vector2.zero;
+			deathTimer += Time.deltaTime;
 			return;
 		}
 

@@ -19,6 +19,10 @@ public class MagnatorRing : MonoBehaviour {
 	}
 
 	void Update() {
+		if (GameController.instance.paused) {
+			// As for the shots, pause time is added to startTime so it does not age the ring.
+			startTime += Time.deltaTime;
+		}
 		if (effect) {
 			transform.position = LevelController.instance.player.transform.position;
 		}

@@ -178,11 +178,18 @@ public class RunTests : Play
 	}
 
 	[Fact]
-	public void AnEnemyFighterShotDownScoresOnceAndStopsWhereItWasHit()
+	public void AnEnemyFighterHoldsStillWhilePausedAndOnceShotDownScoresOnceAndStops()
 	{
 		NewGameLaunch();
 		GameObject fighter = Object.Instantiate(Scene<DockedFighterBay>("FighterBay").fighter, new Vector3(5f, 30f, 0f), Quaternion.identity);
 		Seconds(1.2f);
+		// Paused for longer than its lifetime, it holds still and is still there.
+		Do("click Pause", "frames 1");
+		Vector3 paused = fighter.transform.position;
+		Seconds(9f);
+		Assert.Equal(paused, fighter.transform.position);
+		Do("click Resume", "frames 1");
+		Assert.True(fighter != null);
 		Shoot(fighter.transform.position);
 		Vector3 hit = fighter.transform.position;
 		Shoot(hit);
@@ -202,7 +209,11 @@ public class RunTests : Play
 		ring.Launch(0f);
 		Seconds(2.5f);
 		ring.transform.position = Level.player.transform.position;
-		Seconds(2.8f);
+		Seconds(1f);
+		Do("click Pause");
+		Seconds(4f);
+		Do("click Resume");
+		Seconds(1.8f);
 		Assert.Equal(1, Level.player.magnator);
 		Seconds(0.4f);
 		Assert.Equal(0, Level.player.magnator);
