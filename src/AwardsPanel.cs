@@ -99,7 +99,7 @@ public class AwardsPanel : MonoBehaviour {
 
     private void MakeAward(Award award)
     {
-        AwardPanelItem newAwardItem = (AwardPanelItem)Instantiate(awardItem);
+        AwardPanelItem newAwardItem = Instantiate(awardItem);
         newAwardItem.labelText.text = award.title;
         newAwardItem.awardImage.sprite = award.awardImage;
         newAwardItem.award = award;

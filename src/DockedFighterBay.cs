@@ -80,7 +80,7 @@ public class DockedFighterBay : DockedTurret {
     {
         
        
-        newFighter = Instantiate(fighter, transform.position, Quaternion.identity) as GameObject;
+        newFighter = Instantiate(fighter, transform.position, Quaternion.identity);
         launchTimer = 0;
     }
 

@@ -73,7 +73,7 @@ public class DockedTurret : SingleTurret {
         mothership.shipComponentCount--;
         LevelController.instance.levelScore += scoreValue;
         StatsTracker.instance.RecordStat(gameObject.tag);
-        FloatingNumbers flNumber = Instantiate(floatingNumber) as FloatingNumbers;
+        FloatingNumbers flNumber = Instantiate(floatingNumber);
         flNumber.transform.position = transform.position;
         flNumber.SpawnNumber(scoreValue);
 
@@ -93,7 +93,7 @@ public class DockedTurret : SingleTurret {
         nextFire = Time.time + fireRate;
 
 
-        GameObject newShot1 = Instantiate(cannonShot, cannonMuzzle.transform.position, Quaternion.identity) as GameObject;
+        GameObject newShot1 = Instantiate(cannonShot, cannonMuzzle.transform.position, Quaternion.identity);
         // The shot takes the turret's rotation, so it flies along the turret's down axis.
         newShot1.transform.rotation = transform.rotation;
 		

@@ -134,7 +134,7 @@ public class EnemyFighter : MonoBehaviour {
 		// fireRate is the delay between shots, divided by the level scaling.
 		nextFire = Time.time + fireRate;
 
-		GameObject bolt = Instantiate (cannonShot, muzzle.transform.position, Quaternion.identity) as GameObject;
+		GameObject bolt = Instantiate (cannonShot, muzzle.transform.position, Quaternion.identity);
 		bolt.transform.rotation = transform.rotation;
 	}
 

@@ -116,7 +116,7 @@ public class EnemyObject : MonoBehaviour {
 		yield return new WaitForSeconds (0.15f);
 		// explosion3 is itself a trigger tag in OnTriggerEnter2D, so this blast can destroy
 		// neighbouring parts in a chain.
-		GameObject explode = Instantiate (LevelController.instance.explosion3, transform.position, Quaternion.identity) as GameObject;
+		GameObject explode = Instantiate (LevelController.instance.explosion3, transform.position, Quaternion.identity);
 		explode.transform.SetParent (transform);
 
 		yield return new WaitForSeconds (1.1f);

@@ -32,13 +32,13 @@ public class GameOverHouse : MonoBehaviour {
             float y = Random.Range(minY, maxY);
             if (Random.Range(0.0f, 1.0f) > .4f)
             {
-                fire = (GameObject)Instantiate(housefire);
+                fire = Instantiate(housefire);
                 fire.transform.SetParent(this.transform);
                 fire.transform.localPosition = new Vector3(x, y, 0);
             }
             if (Random.Range(0.0f, 1.0f) > .4f)
             {
-                fire = (GameObject)Instantiate(housefire);
+                fire = Instantiate(housefire);
                 fire.transform.SetParent(this.transform);
                 fire.transform.localPosition = new Vector3(x, y, 0);
             }
@@ -53,8 +53,7 @@ public class GameOverHouse : MonoBehaviour {
         // After each cooldown a firework has a 30% chance per frame, then the next waits 1 to 2 s.
         if (gameOverPanel.win && Time.time > fireTimer && firework != null && Random.Range(0.0f, 1.0f) < .3f)
         {
-            GameObject thisFire;
-            thisFire = (GameObject)Instantiate(firework);
+            GameObject thisFire = Instantiate(firework);
             // Placed at the house in world space, then parented so it stays with the panel.
             thisFire.transform.position = this.transform.position;
             thisFire.transform.SetParent(this.transform);

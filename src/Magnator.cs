@@ -71,7 +71,7 @@ public class Magnator : EnemyObject {
 	}
 
 	void SpawnRing() {
-		var new_ring = Instantiate (mag_ring, this.transform.position, Quaternion.identity) as GameObject;
+		var new_ring = Instantiate (mag_ring, this.transform.position, Quaternion.identity);
 		my_ring = new_ring.GetComponent<MagnatorRing>();
 		ring_spawned = true;
 		ring_anim = new_ring.GetComponent<Animator> ();

@@ -59,7 +59,7 @@ public class MissileShot : CannonShot {
 		rb2d.freezeRotation = true;
 		// The very high drag holds the missile almost still while its explosion plays.
 		rb2d.drag = 3000f;
-		GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity) as GameObject;
+		GameObject explode = Instantiate (explosion, transform.position, Quaternion.identity);
 		explode.transform.SetParent (gameObject.transform);
 
 		yield return new WaitForSeconds (0.6f);

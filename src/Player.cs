@@ -121,7 +121,7 @@ public class Player : MonoBehaviour {
 	}
 
 	void MoveReticle() {
-		Vector2 moveVector = (Vector2)transform.position;
+		Vector2 moveVector = transform.position;
 		// The reticle sits where a bomb dropped now would end up: the ship's forward speed plus
 		// the bomb's own base speed, times its lifetime, scaled by 1.75. Example: speedV 4, bomb
 		// speed 2, lifetime 1 puts it 10.5 units ahead.

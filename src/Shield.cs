@@ -33,7 +33,7 @@ public class Shield : MonoBehaviour {
 			float resultingAngle = Mathf.Atan2(delta.y, delta.x) * Mathf.Rad2Deg + 90;
 			
 			// Spawn a new ripple and give it the right location and rotation
-			ShieldRipple shine = Instantiate(shieldRipple, transform.position, Quaternion.identity) as ShieldRipple;
+			ShieldRipple shine = Instantiate(shieldRipple, transform.position, Quaternion.identity);
 			shine.Spawn(transform.position, resultingAngle);
 		}
 	}

@@ -30,7 +30,7 @@ public class SingleTurret : EnemyObject
 		if (dir.magnitude <= fireDistance && Time.time >= nextFire)
 		{
 			nextFire = Time.time + fireRate;
-			GameObject shot = Instantiate(cannonShot, cannonMuzzle.transform.position, Quaternion.identity) as GameObject;
+			GameObject shot = Instantiate(cannonShot, cannonMuzzle.transform.position, Quaternion.identity);
 			shot.transform.rotation = transform.rotation;
 		}
 	}
