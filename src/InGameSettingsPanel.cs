@@ -80,13 +80,9 @@ public class InGameSettingsPanel : MonoBehaviour
 	void SaveSoundSettings()
 	{
 
-		float mVol = masterVolSlider.value;
-		float musVol = musicVolSlider.value;
-
-
 		//Save volume settings
-		PlayerPrefs.SetFloat("masterVol", mVol);
-		PlayerPrefs.SetFloat("musicVol", musVol);
+		PlayerPrefs.SetFloat("masterVol", masterVolSlider.value);
+		PlayerPrefs.SetFloat("musicVol", musicVolSlider.value);
 
 		// Unpausing happens here, so both Resume and AcceptOptions clear the paused flag.
 		GameController.instance.paused = false;

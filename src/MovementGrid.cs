@@ -59,11 +59,11 @@ public class MovementGrid : MonoBehaviour
                     LevelController.instance.player.Move(motion);
 
                     // And then increase/decrease speed up/down
-                    if (curDragPos.y > deadzone * 1f)
+                    if (curDragPos.y > deadzone)
                     {
                         LevelController.instance.player.Accelerate(2f);
                     }
-                    if (curDragPos.y < -deadzone * 1f)
+                    if (curDragPos.y < -deadzone)
                     {
                         LevelController.instance.player.Accelerate(-2f);
                     }

@@ -12,10 +12,8 @@ public class ResumeGameButton : MonoBehaviour {
     /// </summary>
     public void Resume()
     {
-        float mVol = settingsPanel.masterVolSlider.value;
-        float mVol2 = settingsPanel.musicVolSlider.value;
-        PlayerPrefs.SetFloat("masterVol", mVol);
-        PlayerPrefs.SetFloat("musicVol", mVol2);
+        PlayerPrefs.SetFloat("masterVol", settingsPanel.masterVolSlider.value);
+        PlayerPrefs.SetFloat("musicVol", settingsPanel.musicVolSlider.value);
         GameController.instance.paused = false;
           settingsPanel.gameObject.SetActive(false);
     }
