@@ -59,10 +59,10 @@ public class Magnator : EnemyObject {
 	/// </summary>
 	void LaunchRing() {
 		Vector2 futurePos = LevelController.instance.player.transform.position;
-			float forwServ = LevelController.instance.player.GetComponent<Player>().speedV * 0.25f;
+			float leadFactor = LevelController.instance.player.GetComponent<Player>().speedV * 0.25f;
 			Vector2 ringPos = this.transform.position;
 			float futureDistance = Vector2.Distance (futurePos, this.transform.position);
-			futurePos.y += futureDistance * forwServ;
+			futurePos.y += futureDistance * leadFactor;
 			Vector2 dir = futurePos - ringPos;
 			float rot = (Mathf.Atan2 (dir.y, dir.x) * Mathf.Rad2Deg) + 90.0f;
 		my_ring.Launch (rot);

@@ -50,10 +50,10 @@ public class MagnatorRing : MonoBehaviour {
 
 		if (launched && !effect) {
 			Vector2 futurePos = LevelController.instance.player.transform.position;
-			float forwServ = LevelController.instance.player.GetComponent<Player>().speedV * 0.25f;
+			float leadFactor = LevelController.instance.player.GetComponent<Player>().speedV * 0.25f;
 			Vector2 ringPos = this.transform.position;
 			float futureDistance = Vector2.Distance (futurePos, this.transform.position);
-			futurePos.y += futureDistance * forwServ;
+			futurePos.y += futureDistance * leadFactor;
 			Vector2 dir = futurePos - ringPos;
 
 			// Forward speed plus a pull towards the predicted player position, scaled to 0.45 of

@@ -54,10 +54,10 @@ public class MonkeyMine : MonoBehaviour {
 		// Rotate
 		if (!destroyed) {
 			Vector2 futurePos = LevelController.instance.player.transform.position;
-			float forwServ = LevelController.instance.player.GetComponent<Player>().speedV * 0.25f;
+			float leadFactor = LevelController.instance.player.GetComponent<Player>().speedV * 0.25f;
 			Vector2 minePos = this.transform.position;
 			float futureDistance = Vector2.Distance (futurePos, this.transform.position);
-			futurePos.y += futureDistance * forwServ;
+			futurePos.y += futureDistance * leadFactor;
 			mineAngle = futurePos - minePos;
 			float mineRot = (Mathf.Atan2 (mineAngle.y, mineAngle.x) * Mathf.Rad2Deg) + 90.0f;
 			rb2d.MoveRotation (mineRot);

@@ -44,9 +44,9 @@ public class SectorMapManager : MonoBehaviour {
 
 	public void OpenMission(int level)
 	{
-		// Six levels per battalion; e.g. level 8 gives battalion 2, wave 2.
-		int myBatalion = ((level-1)/6) + 1;
-		atkWave = level - ((myBatalion-1) * 6);
+		// Six levels per sector; e.g. level 8 gives sector 2, wave 2.
+		int sector = ((level-1)/6) + 1;
+		atkWave = level - ((sector-1) * 6);
 
 		gameObject.SetActive(true);
 		zoomOpener.Open();

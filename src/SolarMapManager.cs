@@ -94,10 +94,10 @@ public class SolarMapManager : MonoBehaviour {
 	IEnumerator WaitZoomMission(int level)
 	{
 		// Level 1 to 6 is sector 1; levels past 30 would index beyond the five sectors.
-		int myBatalion = ((level-1)/6) + 1;
+		int sector = ((level-1)/6) + 1;
 		
 		yield return new WaitForSeconds (0.5f);
-		sectors[myBatalion-1].gameObject.SetActive(true);
-		sectors[myBatalion-1].OpenMission(level);
+		sectors[sector-1].gameObject.SetActive(true);
+		sectors[sector-1].OpenMission(level);
 	}
 }

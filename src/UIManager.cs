@@ -81,11 +81,11 @@ public class UIManager : MonoBehaviour
             {
                 currentLevel = currentLevel - 40;
             }
-            // Six levels per wave: level 8 gives wave 2, level 2; level 6 gives wave 1, level 6.
-            int wave = ((currentLevel - 1) / 6) + 1;
-            int level = currentLevel - ((wave - 1) * 6);
+            // Six waves per sector: level 8 gives sector 2, wave 2; level 6 gives sector 1, wave 6.
+            int sector = ((currentLevel - 1) / 6) + 1;
+            int wave = currentLevel - ((sector - 1) * 6);
 
-            rightPanel1Wave.text = wave + " - " + level;
+            rightPanel1Wave.text = sector + " - " + wave;
             rightPanel1Time.text = LevelController.instance.levelLength.ToString();
             rightPanel1Targets.text = (Mathf.Clamp(LevelController.instance.motherShip.shipComponentCount - LevelController.instance.targetPadding, 0, 1000) + LevelController.instance.motherShip.shipEngineCount).ToString();
             // Live score is the run score plus this level's score, less the cost of every shot and
@@ -100,7 +100,7 @@ public class UIManager : MonoBehaviour
             lastScore = score;
             rightPanel1Score.text = score.ToString();
 
-            rightPanel2Wave.text = wave + " - " + level;
+            rightPanel2Wave.text = sector + " - " + wave;
             rightPanel2Time.text = LevelController.instance.levelLength.ToString();
             rightPanel2Targets.text = (Mathf.Clamp(LevelController.instance.motherShip.shipComponentCount - LevelController.instance.targetPadding, 0, 1000) + LevelController.instance.motherShip.shipEngineCount).ToString();
             rightPanel2Score.text = score.ToString();
